@@ -1,0 +1,8 @@
+namespace GEvents
+{
+	public enum HandlerRequirementType
+	{
+		Optional,
+		Required
+	}
+}
