@@ -39,7 +39,7 @@ public class RatContainerLogic : ComponentBase
 			Hatch.collider.enabled = false;
 			iTween.ValueTo(gameObject, Utils.Hash("from", Hatch.transform.position.y, "to", HatchDownTarget.transform.position.y, "time", 0.1f, 
 													"easetype", iTween.EaseType.easeInSine, 
-													"onupdate", "OnHantchUpdate", "onuptatetarget", gameObject));
+													"onupdate", "OnHantchUpdate", "onupdatetarget", gameObject));
 			OnHatchClosing.Raise(gameObject);
 		}
 		

@@ -68,11 +68,10 @@ namespace UnityEngine
 	// Reads a file:// address at once; fails while the network is unreachable.
 	public class WWW
 	{
-		public readonly string url, text, error;
+		public readonly string text, error;
 
 		public WWW(string url)
 		{
-			this.url = url;
 			if (Application.internetReachability == NetworkReachability.NotReachable)
 				error = "network unreachable";
 			else if (!url.StartsWith("file://") || !File.Exists(url.Substring(7)))
@@ -80,8 +79,6 @@ namespace UnityEngine
 			else
 				text = File.ReadAllText(url.Substring(7));
 		}
-
-		public bool isDone { get { return true; } }
 	}
 
 	// Blank: a clip has only its name and length (Engine.ClipLength).
@@ -111,11 +108,6 @@ namespace UnityEngine
 			m_endsAt = Time.time + clip.length;
 			Engine.Sounds.Add(gameObject.name + ": " + clip.name);
 			Debug.Log("plays " + gameObject.name + ": " + clip.name + " (" + clip.length + " s)");
-		}
-
-		public void Stop()
-		{
-			m_endsAt = float.MinValue;
 		}
 	}
 

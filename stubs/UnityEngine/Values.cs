@@ -27,16 +27,12 @@ namespace UnityEngine
 
 		public static float Distance(Vector3 a, Vector3 b) { return (a - b).magnitude; }
 		public static Vector3 Lerp(Vector3 a, Vector3 b, float t) { return a + (b - a) * t; }
-
-		public override string ToString() { return string.Format("({0:0.##}, {1:0.##}, {2:0.##})", x, y, z); }
 	}
 
 	// Holds only the Euler angles.
 	public struct Quaternion
 	{
 		public Vector3 eulerAngles;
-
-		public static Quaternion identity { get { return new Quaternion(); } }
 	}
 
 	public struct Color
