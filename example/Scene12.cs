@@ -54,6 +54,8 @@ public class Scene12
 		// Blue Beard has eaten: the next food is offered.
 		Wire<ActionUnityMessage>(controller.OnBlueBeardEat, Game).MethodName = "NextEat";
 		Wire<ActionChangeActive>(controller.OnSpiderIconHide);
+		// A failed game stops it until it is restarted.
+		Wire<ActionStopGame>(controller.OnFailGame);
 		Wire<ActionRestartGame>(Restart);
 		foreach (GameObject icon in Icons)
 			Wire<ActionChangeActive>(Restart, icon).Activate = true;

@@ -126,6 +126,7 @@ public class GameControllerS12 : ComponentBase
     [GEvents.EventHandler]
     private void OnRestartGame(ActionRestartGame.RestartGame ev)
     {
+        m_stopGame = false;
         m_currentSpiderIcon = 0;
         m_currentEats = Randomizer.PermutateList(Eats);
         foreach (var eat in m_currentEats) {
