@@ -3,12 +3,12 @@ using UnityEngine;
 [RequireComponent(typeof (UIRoot))]
 public class AdjustUI : MonoBehaviour
 {
-    private float m_intialHeight;
+    private float m_initialHeight;
 
     private void Start()
     {
         UIRoot root = GetComponent<UIRoot>();
-        m_intialHeight = root.manualHeight;
+        m_initialHeight = root.manualHeight;
         AdjustScreen();
     }
 

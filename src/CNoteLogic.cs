@@ -14,7 +14,7 @@ public class CNoteLogic : ComponentBase
 	/// <summary>
 	/// Set once a Finish trigger is entered; the next flight then runs with the collider off.
 	/// </summary>
-	private bool 	m_NoColision;
+	private bool 	m_NoCollision;
 	
 	void OnTriggerEnter(Collider colliderInfo) 
 	{
@@ -25,7 +25,7 @@ public class CNoteLogic : ComponentBase
 		}
 		else 
 			if(colliderInfo.gameObject.tag == "Finish")
-				m_NoColision = true;
+				m_NoCollision = true;
 	}
 	
 	/// <summary>
@@ -36,7 +36,7 @@ public class CNoteLogic : ComponentBase
 		// Ignores repeated Fly calls while a flight is still running.
 		if(m_Flying)
 			return;
-		if(m_NoColision)
+		if(m_NoCollision)
 			collider.enabled = false;
 		iTween.RotateBy(gameObject, Utils.Hash("amount", Vector3.forward, "time", FlyTime, 
 												"easetype", iTween.EaseType.linear));

@@ -20,7 +20,7 @@ public class GameControllerS12 : ComponentBase
     private bool m_holdEat = true;
     private Dictionary<GameObject, Vector3> m_storePosition = new Dictionary<GameObject, Vector3>();
     private bool m_stopGame = false;
-    private bool m_delayedSteel = false;
+    private bool m_delayedSteal = false;
     private int m_currentSpiderIcon = 0;
     private List<GameObject> m_currentEats;
 
@@ -64,7 +64,7 @@ public class GameControllerS12 : ComponentBase
         Utils.DoWithDelay(this, 1f, () => {
             if (!m_stopGame) {
                 m_holdEat = false;
-                m_delayedSteel = false;
+                m_delayedSteal = false;
 
                 OnShowEat.Raise(m_currentEats[0]);
                 OnBlueBeardWait.Raise(gameObject);
@@ -82,8 +82,8 @@ public class GameControllerS12 : ComponentBase
     private void EatReturnAfterHold(GameObject go)
     {
         m_holdEat = false;
-        if (m_delayedSteel) {
-            m_delayedSteel = false;
+        if (m_delayedSteal) {
+            m_delayedSteal = false;
             Stealing(go);
         }
     }
@@ -97,7 +97,7 @@ public class GameControllerS12 : ComponentBase
             Stealing(go);
         }
         else {
-            m_delayedSteel = true;
+            m_delayedSteal = true;
         }
     }
 

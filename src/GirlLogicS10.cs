@@ -11,11 +11,11 @@ public class GirlLogicS10 : ComponentBase
 	/// <summary>
 	/// Blocks further hits after the first one until a restart event clears the flag.
 	/// </summary>
-	private bool m_collising;
+	private bool m_colliding;
 	
 	void OnTriggerEnter(Collider colliderInfo) 
 	{
-		if(m_collising)
+		if(m_colliding)
 			return;
 		if(colliderInfo.gameObject.tag == "Respawn")
 		{
@@ -23,13 +23,13 @@ public class GirlLogicS10 : ComponentBase
 			// Amount is in full turns, so this spins one turn over CollisionTime, clockwise or
 			// anticlockwise by sign.
 			iTween.RotateBy(gameObject, Utils.Hash("amount", (float)RotateDirection * Vector3.forward, "time", CollisionTime, "easetype", iTween.EaseType.linear));
-			m_collising = true;
+			m_colliding = true;
 		}
 	}
 	
 	[EventHandler]
 	void OnRestartGame(ActionRestartGame.RestartGame ev)
 	{
-		m_collising = false;
+		m_colliding = false;
 	}
 }

@@ -39,13 +39,13 @@ public class RatContainerLogic : ComponentBase
 			Hatch.collider.enabled = false;
 			iTween.ValueTo(gameObject, Utils.Hash("from", Hatch.transform.position.y, "to", HatchDownTarget.transform.position.y, "time", 0.1f, 
 													"easetype", iTween.EaseType.easeInSine, 
-													"onupdate", "OnHantchUpdate", "onupdatetarget", gameObject));
+													"onupdate", "OnHatchUpdate", "onupdatetarget", gameObject));
 			OnHatchClosing.Raise(gameObject);
 		}
 		
 	}
 	
-	void OnHantchUpdate(float value)
+	void OnHatchUpdate(float value)
 	{
 		Vector3 pos = Hatch.transform.position;
 		pos.y = value;
