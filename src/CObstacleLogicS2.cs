@@ -51,8 +51,8 @@ public class CObstacleLogicS2 : ComponentBase
 		// StopAllCoroutines halts the spawning loop, and Respawn-tagged objects lose their
 		// colliders so no further hits register.
 		StopAllCoroutines();
-		GameObject[] buf = GameObject.FindGameObjectsWithTag("Respawn");
-		foreach(GameObject go in buf)
+		GameObject[] respawnObjects = GameObject.FindGameObjectsWithTag("Respawn");
+		foreach(GameObject go in respawnObjects)
 		{
 			go.collider.enabled = false;
 		}

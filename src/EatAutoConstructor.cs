@@ -80,10 +80,10 @@ public class EatAutoConstructor : MonoBehaviour
 			collectedItem.OnCollected.AttachedActions.Add(progressStep);
 			
 			// В случае ошибки - проигрываем - неверный звук
-			ActionPlaySound2 collectedSound2 = data.Obj.AddComponent<ActionPlaySound2>();
-			collectedSound2.Sound = WrongClip;
-			collectedSound2.Channel = "Default";
-			collectedItem.OnRejected.AttachedActions.Add(collectedSound2);
+			ActionPlaySound2 rejectedSound = data.Obj.AddComponent<ActionPlaySound2>();
+			rejectedSound.Sound = WrongClip;
+			rejectedSound.Channel = "Default";
+			collectedItem.OnRejected.AttachedActions.Add(rejectedSound);
 		}
 	}
 }

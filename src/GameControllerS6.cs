@@ -10,7 +10,7 @@ public class GameControllerS6 : ComponentBase
 	public GameObjectData[] Objects;
 	public HelpPointData HelpPoints;
 	
-	private List<Vector3> p_storePosition = new List<Vector3>();
+	private List<Vector3> m_storePosition = new List<Vector3>();
 	private int m_currentShowPicture;
 	private bool m_gameStarted;
 	
@@ -19,7 +19,7 @@ public class GameControllerS6 : ComponentBase
 		foreach(var data in Objects)
 		{
 			// Stores positions in the order of Objects; PermutatePicture shuffles them afterwards.
-			p_storePosition.Add(data.DraggedObj.transform.position);
+			m_storePosition.Add(data.DraggedObj.transform.position);
 			
 			CTouchable touchable = data.DraggedObj.AddComponent<CTouchable>();
 			
@@ -87,9 +87,9 @@ public class GameControllerS6 : ComponentBase
 			collectedItem.OnCollected.AttachedActions.Add(progressStep);
 			
 			//If collected enabled -> Bless message
-			ActionTellerIcon klory = data.DraggedObj.AddComponent<ActionTellerIcon>();
-			klory.PlaySound = false;
-			collectedItem.OnCollected.AttachedActions.Add(klory);
+			ActionTellerIcon blessIcon = data.DraggedObj.AddComponent<ActionTellerIcon>();
+			blessIcon.PlaySound = false;
+			collectedItem.OnCollected.AttachedActions.Add(blessIcon);
 		}
 		PermutatePicture();
 	}
@@ -114,11 +114,11 @@ public class GameControllerS6 : ComponentBase
 	
 	void PermutatePicture()
 	{
-		p_storePosition = Randomizer.PermutateList<Vector3>(p_storePosition);
+		m_storePosition = Randomizer.PermutateList<Vector3>(m_storePosition);
 		for(int i = 0; i < Objects.Length; i++)
 		{
 			GameObjectData data = Objects[i];
-			data.DraggedObj.transform.position = p_storePosition[i];
+			data.DraggedObj.transform.position = m_storePosition[i];
 			// Tells the item its start spot changed, presumably so its return-to-start position
 			// follows.
 			data.DraggedObj.SendMessage("OnRelocated");

@@ -81,9 +81,9 @@ public class SpiderContainerLogic : ComponentBase
             // the spider at its last valid height.
             if (pos.y <= SpiderMaxUp.position.y) {
                 if (pos.y >= SpiderMaxDown.position.y) {
-                    Vector3 w = Spider.transform.position;
-                    w.y = pos.y;
-                    Spider.transform.position = w;
+                    Vector3 spiderPosition = Spider.transform.position;
+                    spiderPosition.y = pos.y;
+                    Spider.transform.position = spiderPosition;
                 }
             }
         }

@@ -94,8 +94,8 @@ public class ThingAutoConstructor : MonoBehaviour
 			collectedItem.OnCollected.AttachedActions.Add(progressStep);
 
 			//If collected enabled -> Bless message
-			ActionTellerIcon klory = data.DraggedObj.AddComponent<ActionTellerIcon>();
-			collectedItem.OnCollected.AttachedActions.Add(klory);
+			ActionTellerIcon blessIcon = data.DraggedObj.AddComponent<ActionTellerIcon>();
+			collectedItem.OnCollected.AttachedActions.Add(blessIcon);
 		}
 	}
 }
