@@ -22,7 +22,7 @@ public class GirlLogicS10 : ComponentBase
 			OnCollision.Raise(gameObject);
 			// Amount is in full turns, so this spins one turn over CollisionTime, clockwise or
 			// anticlockwise by sign.
-			iTween.RotateBy(gameObject, Utils.Hash("amount", (float)RotateDirection * Vector3.forward, "time", CollisionTime, "easetype", iTween.EaseType.linear));
+			iTween.RotateBy(gameObject, Utils.Hash("amount", RotateDirection * Vector3.forward, "time", CollisionTime, "easetype", iTween.EaseType.linear));
 			m_colliding = true;
 		}
 	}

@@ -14,7 +14,7 @@ public class RatLogicS11 : ComponentBase
 
     private void Start()
     {
-        BoneAnimation anim = this.GetComponent<BoneAnimation>();
+        BoneAnimation anim = GetComponent<BoneAnimation>();
         // The arrow is spawned from a user trigger in the bone animation, so the release moment is
         // set by the animation rather than by a timer.
         anim.RegisterUserTriggerDelegate(OnThrowArrow);
